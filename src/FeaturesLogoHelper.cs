@@ -127,7 +127,7 @@ namespace VisionFeatures
        /// <param name="nodeName"></param>
         public override void LoadFromXML(Helper.Xml xml, string nodeName)
         {
-            ToolType = FeaturesType.Blob;
+            ToolType = FeaturesType.Logo;
             string str1 = xml.GetXmlNodeValue(nodeName, enterX);
             string str2 = xml.GetXmlNodeValue(nodeName, enterY);
             string str3 = xml.GetXmlNodeValue(nodeName, enterW);

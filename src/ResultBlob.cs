@@ -308,7 +308,7 @@ namespace VisionFeatures
                     para.dScore = data.dLocaScore;
                     para.rectLocation = data.locaRect;
                     para.rectSearch = data.searchRect;
-                    listVisionFunctionParam.resultFunction.resultLocation.FindLocationAlgorithm(index, (int)data.ID, para, out result);
+                    listVisionFunctionParam.resultFunction.resultLocation.FindLocationAlgorithm(index, (int)data.ID, para, ref result);
 
                     if (result.bOK)
                     {

@@ -75,6 +75,7 @@ namespace VisionFeatures
         public void Result(int index, MeasurementDll.ClassMeasure classMeasure, List<bool> listIsFindLoca, VisionFunction.VisionFunctionHandle functionHandle, object thisLock, ref bool isResultState)
         {
             _resultBlob.Result(index, classMeasure, listIsFindLoca, functionHandle, thisLock, ref isResultState);
+            _resultLogo.Result(index, classMeasure, listIsFindLoca, functionHandle, thisLock, ref isResultState);
         }
 
         /// <summary>
@@ -88,7 +89,6 @@ namespace VisionFeatures
         /// <param name="isResultState">检测状态</param>
         public void Result(int index, HalconDotNet.HObject hImage, List<bool> listIsFindLoca, VisionFunction.VisionFunctionHandle functionHandle, object thisLock, ref bool isResultState)
         {
-            _resultLogo.Result(index, hImage, listIsFindLoca, functionHandle, thisLock, ref isResultState);
             _resultOneCode.Result(index, hImage, listIsFindLoca, functionHandle, thisLock, ref isResultState);
             _resultTwoCode.Result(index, hImage, listIsFindLoca, functionHandle, thisLock, ref isResultState);
         }

@@ -235,7 +235,7 @@ namespace VisionFeatures
                     BlobResult resultPara = new BlobResult();
                     try
                     {
-                        classMeasure.GaugeBlob(locationResult, listPara[i], ref resultPara);
+                        classMeasure.GaugeBlob(locationResult, listPara[i], out resultPara);
                         RotateRect rect = resultPara.rectCheck;
                         int x = Convert.ToInt32(rect.dXCenter - rect.dWidth);
                         int y = Convert.ToInt32(rect.dYCenter - rect.dHeight);

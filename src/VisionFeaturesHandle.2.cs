@@ -1,7 +1,6 @@
 using System.Drawing.Drawing2D;
 using System.Xml.Serialization;
 using VisionFeatures;
-using VisionParam;
 using VisionWin;
 
 namespace VisionFeatures

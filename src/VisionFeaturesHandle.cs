@@ -162,8 +162,9 @@ namespace VisionFeatures
 
         public bool SaveToXML(Helper.Xml xml, int index)
         {
-
-            return false;
+            // 四个列表都保存，全部成功才返回true
+            return _visionFeatures.SaveToXMLBlob(xml, index) & _visionFeatures.SaveToXMLLogo(xml, index)
+                & _visionFeatures.SaveToXMLOneCode(xml, index) & _visionFeatures.SaveToXMLTwoCode(xml, index);
         }
 
         public void LoadFromXML(Helper.Xml xml, int index)
