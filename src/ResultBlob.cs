@@ -447,6 +447,7 @@ namespace VisionFeatures
 
                     if (result == null)
                     {
+                        isResultState = false;
                         _measureDataList[nPage][nNum].Name = featuresBlobData.Name + featuresBlobData.nNameIndex;
                         _measureDataList[nPage][nNum].ActualValue = featuresBlobData.dMinArea + "~" + featuresBlobData.dMaxArea;
                         _measureDataList[nPage][nNum].isGood = false;
@@ -492,7 +493,11 @@ namespace VisionFeatures
                 _measureDataList[nPage].isGood = isResultState;
 
             }
-            catch { }
+            catch
+            {
+                isResultState = false;
+                LogFile.Instance.LogResultError("[Blob]Result Error");
+            }
         }
 
         /// <summary>

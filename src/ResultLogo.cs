@@ -275,7 +275,7 @@ namespace VisionFeatures
                     return;
                 #region 获取检测结果数据
 
-                int nMeasure = 0;
+                int nMeasure = -1;
                 for (int j = 0; j < this.measureDataList.Count; j++)
                 {
                     if (measureDataList[j].ID == 60001)
@@ -285,7 +285,10 @@ namespace VisionFeatures
                     }
                 }
 
-                measureDataList[nMeasure].isGood = isResultState;
+                if (nMeasure >= 0)
+                {
+                    measureDataList[nMeasure].isGood = isResultState;
+                }
                 #endregion
             }
             catch { }

@@ -526,7 +526,8 @@ namespace VisionFeatures
             }
             catch
             {
-                
+                isResultState = false;
+                LogFile.Instance.LogResultError("[OneCode]Result Error");
             }       
         }
 

@@ -416,7 +416,8 @@ namespace VisionFeatures
             }
             catch
             {
-
+                isResultState = false;
+                LogFile.Instance.LogResultError("[TwoCode]Result Error");
             }
         }
         public void Update(FeaturesTwoCodeList featuresTwoCodeList)

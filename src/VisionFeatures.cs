@@ -269,8 +269,8 @@ namespace VisionFeatures
                         {
                             _featuresBlobList.Add((FeaturesBlobHelper)obj);
                         }
-                        n++;
                     }
+                    n++;
 
                 }
                 #endregion
@@ -296,8 +296,8 @@ namespace VisionFeatures
                         {
                             _featuresLogoList.Add((FeaturesLogoHelper)obj);
                         }
-                        n++;
                     }
+                    n++;
                 }
                 #endregion
                 #region OneCode
@@ -322,8 +322,8 @@ namespace VisionFeatures
                         {
                             _featuresOneCodeList.Add((FeaturesOneCodeHelper)obj);
                         }
-                        n++;
                     }
+                    n++;
                 }
                 #endregion
                 #region TwoCode
@@ -348,8 +348,8 @@ namespace VisionFeatures
                         {
                             _featuresTwoCodeList.Add((FeaturesTwoCodeHelper)obj);
                         }
-                        n++;
                     }
+                    n++;
                 }
                 #endregion
             }

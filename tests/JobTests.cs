@@ -4,7 +4,9 @@ using System.Drawing;
 using System.IO;
 using System.Linq;
 using System.Runtime.InteropServices;
+using System.Threading.Tasks;
 using System.Xml.Linq;
+using Common;
 using DrawTools;
 using MeasurementDll;
 using VisionFunction;
@@ -81,6 +83,34 @@ namespace VisionFeatures.Tests
         }
 
         [Fact]
+        public void Job3_SkipsSavedEntriesOfNoKnownTypeAndLoadsTheRest()
+        {
+            TestBench saved = new TestBench();
+            saved.AddBlob(1, 2000, 3000);
+            saved.AddBlob(2, 2000, 3000);
+            saved.AddLogo();
+            saved.AddLogo();
+            saved.AddOneCode("", "");
+            saved.AddOneCode("", "");
+            saved.AddTwoCode("", "");
+            saved.AddTwoCode("", "");
+            string fileName = TestBench.NewProjectFile();
+            saved.handle.SaveToXML(new Helper.Xml(fileName), 0);
+            // the first entry of each list is of a type that this build does not have
+            XDocument document = XDocument.Load(fileName);
+            foreach (XElement list in document.Root.Element("Cam0").Element("VisionFeatures").Elements())
+            {
+                list.Elements().First().SetAttributeValue("Type", "VisionFeatures.FeaturesRulerHelper");
+            }
+            document.Save(fileName);
+
+            VisionFeaturesHandle loaded = new TestBench().handle;
+            Assert.True(Task.Run(() => loaded.LoadFromXML(new Helper.Xml(fileName), 0)).Wait(10000));
+            global::VisionFeatures.VisionFeatures features = loaded.visionFeatures;
+            Assert.Equal("2 1 1 1", features.featuresBlobList[0].ID + " " + features.featuresLogoList.Count + " " + features.featuresOneCodeList.Count + " " + features.featuresTwoCodeList.Count);
+        }
+
+        [Fact]
         public void Job4_BuildsEachToolsResultPageWithTheKeptCounts()
         {
             TestBench bench = new TestBench();
@@ -121,6 +151,49 @@ namespace VisionFeatures.Tests
             Assert.Contains(bench.drawArea.listDrawResult, r => r.rect == new RectangleF(30, 30, 30, 20) && r.color == Color.Green);
             Assert.Contains(bench.drawArea.listDrawResult, r => r.Name == "OneCode1" && r.color == Color.Green);
             Assert.Contains(bench.drawArea.listDrawResult, r => r.Name == "TwoCode1" && r.color == Color.Green);
+        }
+
+        [Fact]
+        public void Job5_LogoSwitchedOffLeavesAnotherPagesStateAlone()
+        {
+            TestBench bench = new TestBench();
+            bench.AddLogo();
+            bench.handle.visionFeatures.featuresLogoList.isCheck = false;
+            // another module's page, NG
+            MeasureDatas other = new MeasureDatas();
+            other.ID = 70000;
+            bench.measureDataList.Add(other);
+
+            Assert.True(bench.Inspect());
+            Assert.False(other.isGood);
+        }
+
+        [Theory]
+        [InlineData(60000, 200)]
+        [InlineData(60002, 100)]
+        [InlineData(60003, 200)]
+        public void Job5_FeaturesBeyondTheResultPagesRowsFailThePart(int nFromID, int nRows)
+        {
+            // one good feature more than the page has rows, then one that is NG
+            TestBench bench = new TestBench();
+            for (int i = 0; i <= nRows + 1; i++)
+            {
+                bool isGood = i <= nRows;
+                if (nFromID == 60000)
+                {
+                    bench.AddBlob(i + 1, isGood ? 2000 : 3000, 4000);
+                }
+                else if (nFromID == 60002)
+                {
+                    bench.AddOneCode(isGood ? TestBench.BarText : "VF-2026-0043", "");
+                }
+                else
+                {
+                    bench.AddTwoCode(isGood ? TestBench.QrText : "Halcon", "");
+                }
+            }
+
+            Assert.False(bench.Inspect());
         }
 
         [Fact]
