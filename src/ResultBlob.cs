@@ -60,7 +60,7 @@ namespace VisionFeatures
         /// <param name="id"></param>
         public void DrawMeasureSurplusDel(int id)
         {
-            drawArea.DrawMeasureDel(60000, id);
+            drawArea.DrawMeasureDel((int)FromIDFeatures.nFrmBlobID, id);
         }
 
         /// <summary>
@@ -76,7 +76,7 @@ namespace VisionFeatures
             for (int i = 0; i < handle.Count; i++)
             {
                 drawArea.DrawRectangle((int)handle[i].ID, 0, handle[i].Name,
-                    handle[i].rect, Color.Yellow, 60000, false, true);
+                    handle[i].rect, Color.Yellow, (int)FromIDFeatures.nFrmBlobID, false, true);
             }
             drawArea.DrawObjectRefresh();
         }
@@ -86,7 +86,7 @@ namespace VisionFeatures
         /// </summary>
         public void DrawCircular(int index, int id, Rectangle rect)
         {
-            drawArea.DrawCircular(id, rect, Color.Green, 60000);
+            drawArea.DrawCircular(id, rect, Color.Green, (int)FromIDFeatures.nFrmBlobID);
         }
 
         /// <summary>
@@ -95,7 +95,7 @@ namespace VisionFeatures
         /// <param name="id">子项ID</param>
         public void CommandRectangle(int id, string name)
         {
-            if (!drawArea.isDrawMeasureExist(60000, id))
+            if (!drawArea.isDrawMeasureExist((int)FromIDFeatures.nFrmBlobID, id))
             {
                 CommandTool(DrawToolType.Rectangle, name, id, 0, Color.Yellow, 1, false);
             }
@@ -116,7 +116,7 @@ namespace VisionFeatures
         /// <param name="serialNumber">被选中的序号</param>
         public void SelectDrawMeasureHighlight(int serialNumber)
         {
-            drawArea.SelectMeasureHighlight(60000, serialNumber);
+            drawArea.SelectMeasureHighlight((int)FromIDFeatures.nFrmBlobID, serialNumber);
         }
 
         /// <summary>
@@ -130,7 +130,7 @@ namespace VisionFeatures
         private void CommandTool(DrawToolType toolType, string name, int SerialNumber, Color lineColor, int lineWidth)
         {
             _drawArea.ActiveTool = toolType;
-            _drawArea.nFromID = 60000;
+            _drawArea.nFromID = (int)FromIDFeatures.nFrmBlobID;
             _drawArea.ActiveToolName = name;
             _drawArea.serialNumber = SerialNumber;
             _drawArea.LineColor = lineColor;
@@ -149,7 +149,7 @@ namespace VisionFeatures
         private void CommandTool(DrawToolType toolType, string name, int SerialNumber, int nMeasureID, Color lineColor, int lineWidth, bool isDisName = false)
         {
             _drawArea.ActiveTool = toolType;
-            _drawArea.nFromID = 60000;
+            _drawArea.nFromID = (int)FromIDFeatures.nFrmBlobID;
             _drawArea.ActiveToolName = name;
             _drawArea.serialNumber = SerialNumber;
             _drawArea.LineColor = lineColor;
@@ -405,7 +405,7 @@ namespace VisionFeatures
                 int nPage = 0;
                 for (int i = 0; i < measureDataList.Count; i++)
                 {
-                    if (measureDataList[i].ID == 60000)
+                    if (measureDataList[i].ID == (int)FromIDFeatures.nFrmBlobID)
                     {
                         nPage = i;
                         break;
@@ -605,7 +605,7 @@ namespace VisionFeatures
             }
             for (int i = 0; i < measureDataList.Count; i++)
             {
-                if (measureDataList[i].ID == 60000)
+                if (measureDataList[i].ID == (int)FromIDFeatures.nFrmBlobID)
                 {
                     if (!_featuresBlobList.isCheck)
                     {
@@ -627,13 +627,13 @@ namespace VisionFeatures
 
             MeasureDatas measureDatas = new MeasureDatas();
             measureDatas.Name = "Blob检测结果";
-            measureDatas.ID = 60000;
+            measureDatas.ID = (int)FromIDFeatures.nFrmBlobID;
 
             for (int n = 0; n < 200; n++ )
             {
                 MeasureData measureData = new MeasureData();
 
-                ParamItem _paramitem = ResultFile.Instance.read(index, 60000 + "_" + nID, filePath);
+                ParamItem _paramitem = ResultFile.Instance.read(index, (int)FromIDFeatures.nFrmBlobID + "_" + nID, filePath);
 
                 measureData.ID = nID;
                 measureData.Count = _paramitem.Count;

@@ -46,17 +46,17 @@ namespace VisionFeatures
             for (int i = 0; i < handle.Count; i++)
             {
                 drawArea.DrawRectangle(handle[i].ID, 0, handle[i].Name, handle[i].rect, Color.Yellow,
-                            60001, false, true);
+                            (int)FromIDFeatures.nFrmLogoID, false, true);
             }
             drawArea.DrawObjectRefresh();
         }
         public void DrawCircular(int index, int id, Rectangle rect)
         {
-            drawArea.DrawCircular(id, rect, Color.Green, 60001);
+            drawArea.DrawCircular(id, rect, Color.Green, (int)FromIDFeatures.nFrmLogoID);
         }
         public void CommandRectangle(int id, string name)
         {
-            if (!drawArea.isDrawMeasureExist(60001, id))
+            if (!drawArea.isDrawMeasureExist((int)FromIDFeatures.nFrmLogoID, id))
                 CommandTool(DrawToolType.Rectangle, name, id, 0, Color.Yellow, 1, false);
 
         }
@@ -68,12 +68,12 @@ namespace VisionFeatures
 
         public void SelectDrawMeasureHighlight(int serialNumber)
         {
-            drawArea.SelectMeasureHighlight(60001, serialNumber);
+            drawArea.SelectMeasureHighlight((int)FromIDFeatures.nFrmLogoID, serialNumber);
         }
         private void CommandTool(DrawToolType toolType, string name, int SerialNumber, Color lineColor, int lineWidth)
         {
             _drawArea.ActiveTool = toolType;
-            _drawArea.nFromID = 60001;
+            _drawArea.nFromID = (int)FromIDFeatures.nFrmLogoID;
             _drawArea.ActiveToolName = name;
             _drawArea.serialNumber = SerialNumber;
             _drawArea.LineColor = lineColor;
@@ -87,7 +87,7 @@ namespace VisionFeatures
         {
 
             _drawArea.ActiveTool = toolType;
-            _drawArea.nFromID = 60001;
+            _drawArea.nFromID = (int)FromIDFeatures.nFrmLogoID;
             _drawArea.ActiveToolName = name;
             _drawArea.serialNumber = SerialNumber;
             _drawArea.LineColor = lineColor;
@@ -278,7 +278,7 @@ namespace VisionFeatures
                 int nMeasure = -1;
                 for (int j = 0; j < this.measureDataList.Count; j++)
                 {
-                    if (measureDataList[j].ID == 60001)
+                    if (measureDataList[j].ID == (int)FromIDFeatures.nFrmLogoID)
                     {
                         nMeasure = j;
                         break;
@@ -309,7 +309,7 @@ namespace VisionFeatures
             int nFeat = 0;
             for (int i = 0; i < measureDataList.Count; i++)
             {
-                if (measureDataList[i].ID == 60001)
+                if (measureDataList[i].ID == (int)FromIDFeatures.nFrmLogoID)
                 {
                     if (_featuresLogoList.isCheck == false)
                     {
@@ -328,11 +328,11 @@ namespace VisionFeatures
             measureDataList.NGCount = param.Count - param.okCount;
             MeasureDatas measures = new MeasureDatas();
             measures.Name = "Logo检测结果";
-            measures.ID = 60001;
+            measures.ID = (int)FromIDFeatures.nFrmLogoID;
             for (int j = 0; j < 200; j++)
             {
                 MeasureData measureData = new MeasureData();
-                ParamItem param1 = ResultFile.Instance.read(index, 60001 + "_" + nFeat, filePath);
+                ParamItem param1 = ResultFile.Instance.read(index, (int)FromIDFeatures.nFrmLogoID + "_" + nFeat, filePath);
                 measureData.ID = nFeat;
                 measureData.Count = param1.Count;
                 measureData.OKCount = param1.okCount;

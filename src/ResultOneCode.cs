@@ -68,7 +68,7 @@ namespace VisionFeatures
 
             for (int i = 0; i < handle.Count; i++)
             {
-                drawArea.DrawRectangle(handle[i].ID, 0, handle[i].Name, handle[i].rect, Color.Yellow, 60002, true, true);
+                drawArea.DrawRectangle(handle[i].ID, 0, handle[i].Name, handle[i].rect, Color.Yellow, (int)FromIDFeatures.nFrmOneCodeID, true, true);
             }
             drawArea.DrawObjectRefresh();
         }
@@ -78,7 +78,7 @@ namespace VisionFeatures
         /// </summary>
         public void CommandRectangle(int id, string name)
         {
-            if (!drawArea.isDrawMeasureExist(60002, id))
+            if (!drawArea.isDrawMeasureExist((int)FromIDFeatures.nFrmOneCodeID, id))
             {
                 CommandTool(DrawToolType.MeasureAffixationRectangle, name, id, 0, Color.Yellow, 1, true);
             }
@@ -90,7 +90,7 @@ namespace VisionFeatures
         /// <param name="id"></param>
         public void DrawMeasureSurplusDel(int id)
         {
-            drawArea.DrawMeasureDel(60002, id);
+            drawArea.DrawMeasureDel((int)FromIDFeatures.nFrmOneCodeID, id);
         }
 
         /// <summary>
@@ -107,7 +107,7 @@ namespace VisionFeatures
         /// <param name="serialNumber"></param>
         public void SelectDrawMeasureHighlight(int serialNumber)
         {
-            drawArea.SelectMeasureHighlight(60002, serialNumber);
+            drawArea.SelectMeasureHighlight((int)FromIDFeatures.nFrmOneCodeID, serialNumber);
         }
 
         /// <summary>
@@ -122,7 +122,7 @@ namespace VisionFeatures
         {
 
             _drawArea.ActiveTool = toolType;
-            _drawArea.nFromID = 60002;
+            _drawArea.nFromID = (int)FromIDFeatures.nFrmOneCodeID;
             _drawArea.ActiveToolName = name;
             _drawArea.serialNumber = SerialNumber;
             _drawArea.LineColor = lineColor;
@@ -140,7 +140,7 @@ namespace VisionFeatures
         private void CommandTool(DrawToolType toolType, string name, int SerialNumber, int nMeasureID, Color lineColor, int lineWidth, bool isDisName = false)
         {
             _drawArea.ActiveTool = toolType;
-            _drawArea.nFromID = 60002;
+            _drawArea.nFromID = (int)FromIDFeatures.nFrmOneCodeID;
             _drawArea.ActiveToolName = name;
             _drawArea.serialNumber = SerialNumber;
             _drawArea.LineColor = lineColor;
@@ -405,7 +405,7 @@ namespace VisionFeatures
                 int nMeasureIndex = 0;
                 for (int i = 0; i < measureDataList.Count; i++)
                 {
-                    if (measureDataList[i].ID == 60002)
+                    if (measureDataList[i].ID == (int)FromIDFeatures.nFrmOneCodeID)
                     {
                         nMeasureIndex = i;
                         break;
@@ -552,7 +552,7 @@ namespace VisionFeatures
 
             for (int i = 0; i < measureDataList.Count; i++)
             {
-                if (measureDataList[i].ID == 60002)
+                if (measureDataList[i].ID == (int)FromIDFeatures.nFrmOneCodeID)
                 {
                     if (!_featuresOneCodeList.isCheck)
                     {
@@ -574,12 +574,12 @@ namespace VisionFeatures
             measureDataList.NGCount = paramItem.Count - paramItem.okCount;
             MeasureDatas measureDatas = new MeasureDatas();
             measureDatas.Name = "OneCode检测结果";
-            measureDatas.ID = 60002;
+            measureDatas.ID = (int)FromIDFeatures.nFrmOneCodeID;
 
             for (int i = 0; i < 100; i++)
             {
                 MeasureData measureData = new MeasureData();
-                ParamItem paramItemSub = ResultFile.Instance.read(index, "60002" + "_" + count, filePath);
+                ParamItem paramItemSub = ResultFile.Instance.read(index, (int)FromIDFeatures.nFrmOneCodeID + "_" + count, filePath);
                 measureData.ID = count;
                 measureData.Count = paramItemSub.Count;
                 measureData.OKCount = paramItemSub.okCount;

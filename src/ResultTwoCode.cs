@@ -21,7 +21,7 @@ namespace VisionFeatures
     public class ResultTwoCode : ResultObject
     {
         #region   私有变量
-        private const int nDrawMeasure_TowDCode = 60003;
+        private const int nDrawMeasure_TowDCode = (int)FromIDFeatures.nFrmTwoCodeID;
         private FeaturesTwoCodeList _featuresTwoCodeList;
         public FeaturesTwoCodeList featuresTwoCodeList
         {

@@ -57,7 +57,7 @@ namespace VisionFeatures
             _visionFeatures = new VisionFeatures();
             _resultFeatures = new ResultFeatures(drawArea, CameraBase, measureDataList);
 
-            _operationObject = new OperationFeaturesObject[4];
+            _operationObject = new OperationFeaturesObject[(int)FeaturesType.NumberOfVisionTools];
             _operationObject[(int)FeaturesType.Blob] = new OperationBlob();
             _operationObject[(int)FeaturesType.Logo] = new OperationLogo();
             _operationObject[(int)FeaturesType.OneCode] = new OperationOneCode();
@@ -69,25 +69,25 @@ namespace VisionFeatures
         FeaturesObject GetVisionFeatures(DrawObject o)
         {
             FeaturesObject featuresObject = null;
-            if (o.nFromID == 60000)
+            if (o.nFromID == (int)FromIDFeatures.nFrmBlobID)
             {
                 featuresObject = new FeaturesBlobHelper();
                 featuresObject.ToolType = FeaturesType.Blob;
                 ((FeaturesBlobHelper)featuresObject).rect = ((DrawRectangle)o).GetImageRectangle();
             }
-            else if (o.nFromID == 60001)
+            else if (o.nFromID == (int)FromIDFeatures.nFrmLogoID)
             {
                 featuresObject = new FeaturesLogoHelper();
                 featuresObject.ToolType = FeaturesType.Logo;
                 ((FeaturesLogoHelper)featuresObject).rect = ((DrawRectangle)o).GetImageRectangle();
             }
-            else if (o.nFromID == 60002)
+            else if (o.nFromID == (int)FromIDFeatures.nFrmOneCodeID)
             {
                 featuresObject = new FeaturesOneCodeHelper();
                 featuresObject.ToolType = FeaturesType.OneCode;
                 ((FeaturesOneCodeHelper)featuresObject).rect = ((DrawRectangle)o).GetImageRectangle();
             }
-            else if (o.nFromID == 60003)
+            else if (o.nFromID == (int)FromIDFeatures.nFrmTwoCodeID)
             {
                 featuresObject = new FeaturesTwoCodeHelper();
                 featuresObject.ToolType = FeaturesType.TwoCode;
