@@ -11,7 +11,7 @@ namespace VisionFeatures
         {
             FeaturesBlobHelper b = (FeaturesBlobHelper)manA;
             FeaturesBlobHelper ba = (FeaturesBlobHelper)manB;
-            return (b).ID.CompareTo(ba.ID);
+            return b.ID.CompareTo(ba.ID);
         }
     }
 

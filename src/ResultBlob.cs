@@ -75,7 +75,7 @@ namespace VisionFeatures
             }
             for (int i = 0; i < handle.Count; i++)
             {
-                drawArea.DrawRectangle((int)handle[i].ID, 0, handle[i].Name,
+                drawArea.DrawRectangle(handle[i].ID, 0, handle[i].Name,
                     handle[i].rect, Color.Yellow, (int)FromIDFeatures.nFrmBlobID, false, true);
             }
             drawArea.DrawObjectRefresh();

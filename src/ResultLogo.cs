@@ -149,7 +149,7 @@ namespace VisionFeatures
                     this.drawArea.SetTemplateData(ptr);
                 }
             }
-            catch (Exception exc)
+            catch
             {
                 if (cameraBase.intPtrTHImageBuffer != IntPtr.Zero)
                 {
@@ -209,11 +209,11 @@ namespace VisionFeatures
                     listVisionFunctionParam.resultFunction.resultLocation.FindLocationAlgorithm(index, readPara.ID, readResult, ref para);
                     if (para.bOK)
                     {
-                        this.drawArea.DrawResultCrossLine("", float.Parse(para.ptCenter.dX.ToString()), float.Parse(para.ptCenter.dY.ToString()), 2, 5, Color.Green);
+                        this.drawArea.DrawResultCrossLine("", (float)para.ptCenter.dX, (float)para.ptCenter.dY, 2, 5, Color.Green);
                     }
                     else
                     {
-                        this.drawArea.DrawResultCrossLine("", float.Parse(para.ptCenter.dX.ToString()), float.Parse(para.ptCenter.dY.ToString()), 2, 5, Color.Red);
+                        this.drawArea.DrawResultCrossLine("", (float)para.ptCenter.dX, (float)para.ptCenter.dY, 2, 5, Color.Red);
                     }
                 }
 

@@ -294,11 +294,11 @@ namespace VisionFeatures
                     listVisionFunctionParam.resultFunction.resultLocation.FindLocationAlgorithm(index, functionLocationHelper.ID, par,  ref locationResult);
                     if (locationResult.bOK)
                     {
-                        drawArea.DrawResultCrossLine("", float.Parse(locationResult.ptCenter.dX.ToString()), float.Parse(locationResult.ptCenter.dY.ToString()), 2, 5, Color.Green);
+                        drawArea.DrawResultCrossLine("", (float)locationResult.ptCenter.dX, (float)locationResult.ptCenter.dY, 2, 5, Color.Green);
                     }
                     else
                     {
-                        drawArea.DrawResultCrossLine("", float.Parse(locationResult.ptCenter.dX.ToString()), float.Parse(locationResult.ptCenter.dY.ToString()), 2, 5, Color.Red);
+                        drawArea.DrawResultCrossLine("", (float)locationResult.ptCenter.dX, (float)locationResult.ptCenter.dY, 2, 5, Color.Red);
                     }
                 }
                 #endregion

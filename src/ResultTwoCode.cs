@@ -215,11 +215,11 @@ namespace VisionFeatures
                     listVisionFunctionParam.resultFunction.resultLocation.FindLocationAlgorithm(index, helper.ID, locaPara, ref result);
                     if (result.bOK)
                     {
-                        drawArea.DrawResultCrossLine("", float.Parse(result.ptCenter.dX.ToString()), float.Parse(result.ptCenter.dY.ToString()), 2, 5, Color.Green);
+                        drawArea.DrawResultCrossLine("", (float)result.ptCenter.dX, (float)result.ptCenter.dY, 2, 5, Color.Green);
                     }
                     else
                     {
-                        drawArea.DrawResultCrossLine("", float.Parse(result.ptCenter.dX.ToString()), float.Parse(result.ptCenter.dY.ToString()), 2, 5, Color.Red);
+                        drawArea.DrawResultCrossLine("", (float)result.ptCenter.dX, (float)result.ptCenter.dY, 2, 5, Color.Red);
                     }
                 }
                 listTowDCodeResult = new List<TowDCodeResult>();
@@ -230,7 +230,7 @@ namespace VisionFeatures
                     Location locationtemp = null;
                     if (listLocaID[i] != 0 && listLocaID[i] <= listVisionFunctionParam.resultFunction.resultLocation.listLocation.Count)
                     {
-                        locationtemp = (Location)(listVisionFunctionParam.resultFunction.resultLocation.listLocation[(listLocaID[i] - 1)]);
+                        locationtemp = listVisionFunctionParam.resultFunction.resultLocation.listLocation[listLocaID[i] - 1];
                     }
 
                     TowDCodeResult result = new TowDCodeResult();
@@ -328,7 +328,7 @@ namespace VisionFeatures
                     {
                         if (listIsFindLoca[helper.nLocaID-1] && helper.nLocaID != 0 && helper.nLocaID <= functionHandle.resultFunction.resultLocation.listLocation.Count)
                         {
-                            locationtemp = (Location)(functionHandle.resultFunction.resultLocation.listLocation[(helper.nLocaID - 1)]);
+                            locationtemp = functionHandle.resultFunction.resultLocation.listLocation[helper.nLocaID - 1];
                         }
                     }
                     catch
