@@ -7,11 +7,11 @@ namespace VisionFeatures
     // 按ID比较Blob项
     public class BlobItemCompare : IComparer
     {
-        public int Compare(object manA, object manB)
+        public int Compare(object x, object y)
         {
-            FeaturesBlobHelper b = (FeaturesBlobHelper)manA;
-            FeaturesBlobHelper ba = (FeaturesBlobHelper)manB;
-            return b.ID.CompareTo(ba.ID);
+            FeaturesBlobHelper blobA = (FeaturesBlobHelper)x;
+            FeaturesBlobHelper blobB = (FeaturesBlobHelper)y;
+            return blobA.ID.CompareTo(blobB.ID);
         }
     }
 

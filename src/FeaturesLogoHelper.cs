@@ -128,45 +128,45 @@ namespace VisionFeatures
         public override void LoadFromXML(Helper.Xml xml, string nodeName)
         {
             ToolType = FeaturesType.Logo;
-            string str1 = xml.GetXmlNodeValue(nodeName, enterX);
-            string str2 = xml.GetXmlNodeValue(nodeName, enterY);
-            string str3 = xml.GetXmlNodeValue(nodeName, enterW);
-            string str4 = xml.GetXmlNodeValue(nodeName, enterH);
+            string sX = xml.GetXmlNodeValue(nodeName, enterX);
+            string sY = xml.GetXmlNodeValue(nodeName, enterY);
+            string sW = xml.GetXmlNodeValue(nodeName, enterW);
+            string sH = xml.GetXmlNodeValue(nodeName, enterH);
             
-            _rect.X = int.Parse(str1);
-            _rect.Y = int.Parse(str2);
-            _rect.Width = int.Parse(str3);
-            _rect.Height = int.Parse(str4);
+            _rect.X = int.Parse(sX);
+            _rect.Y = int.Parse(sY);
+            _rect.Width = int.Parse(sW);
+            _rect.Height = int.Parse(sH);
             
-            string str6 = xml.GetXmlNodeValue(nodeName, enterMinTH);
-            if (str6 != "")
+            string str = xml.GetXmlNodeValue(nodeName, enterMinTH);
+            if (str != "")
             {
-                _dMinTH = int.Parse(str6);
+                _dMinTH = int.Parse(str);
             }
-            str6 = xml.GetXmlNodeValue(nodeName, enterMaxTH);
-            if (str6 != "")
+            str = xml.GetXmlNodeValue(nodeName, enterMaxTH);
+            if (str != "")
             {
-                _dMaxTH = int.Parse(str6);
+                _dMaxTH = int.Parse(str);
             }
-            str6 = xml.GetXmlNodeValue(nodeName, enterMinArea);
-            if (str6 != "")
+            str = xml.GetXmlNodeValue(nodeName, enterMinArea);
+            if (str != "")
             {
-                _dMinArea = int.Parse(str6);
+                _dMinArea = int.Parse(str);
             }
-            str6 = xml.GetXmlNodeValue(nodeName, enterMaxArea);
-            if (str6 != "")
+            str = xml.GetXmlNodeValue(nodeName, enterMaxArea);
+            if (str != "")
             {
-                _dMaxArea = int.Parse(str6);
+                _dMaxArea = int.Parse(str);
             }
-            str6 = xml.GetXmlNodeValue(nodeName, enterDiffUp);
-            if (str6 != "")
+            str = xml.GetXmlNodeValue(nodeName, enterDiffUp);
+            if (str != "")
             {
-                _dDiffUp = double.Parse(str6);
+                _dDiffUp = double.Parse(str);
             }
-            str6 = xml.GetXmlNodeValue(nodeName, enterDiffDown);
-            if (str6 != "")
+            str = xml.GetXmlNodeValue(nodeName, enterDiffDown);
+            if (str != "")
             {
-                _dDiffDown = double.Parse(str6);
+                _dDiffDown = double.Parse(str);
             }
             base.LoadFromXML(xml, nodeName);
         }

@@ -117,10 +117,10 @@ namespace VisionFeatures
     /// </summary>
     public class LogoItemCompare : IComparer
     {
-        public int Compare(Object manA, Object manB )
+        public int Compare(Object x, Object y )
         {
-            FeaturesLogoHelper A = (FeaturesLogoHelper)manA;
-            FeaturesLogoHelper B = (FeaturesLogoHelper)manB;
+            FeaturesLogoHelper A = (FeaturesLogoHelper)x;
+            FeaturesLogoHelper B = (FeaturesLogoHelper)y;
 	        return A.ID.CompareTo( B.ID );
         }
     }

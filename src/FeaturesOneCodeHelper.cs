@@ -174,12 +174,12 @@ namespace VisionFeatures
     public class OneCodeItemCompare : System.Collections.IComparer
     {
         //实现接口中的Compare方法  
-        public int Compare(Object manA, Object manB)
+        public int Compare(Object x, Object y)
         {
-            FeaturesOneCodeHelper studenA = (FeaturesOneCodeHelper)manA;
-            FeaturesOneCodeHelper studenB = (FeaturesOneCodeHelper)manB;
+            FeaturesOneCodeHelper oneCodeA = (FeaturesOneCodeHelper)x;
+            FeaturesOneCodeHelper oneCodeB = (FeaturesOneCodeHelper)y;
 
-            return studenA.ID.CompareTo(studenB.ID);
+            return oneCodeA.ID.CompareTo(oneCodeB.ID);
         }
     }
 }

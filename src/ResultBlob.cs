@@ -290,16 +290,16 @@ namespace VisionFeatures
         /// <param name="listPara">检测参数</param>
         /// <param name="listBlobResult">结果列表</param>
         public void GaugeBlob(int index, List<int> listLocaID, List<BlobPara> listPara,
-            VisionFunctionHandle listVisionFunctionParam, out List<BlobResult> listBlobResult)
+            VisionFunctionHandle functionHandle, out List<BlobResult> listBlobResult)
         {
             try
             {
                 drawArea.DrawResultClear();
                 #region 定位结果
-                for (int i = 0; i < listVisionFunctionParam.visionFunction.functionLocationList.Count; i++)
+                for (int i = 0; i < functionHandle.visionFunction.functionLocationList.Count; i++)
                 {
                     LocationResult result = new LocationResult();
-                    FunctionLocationHelper data = listVisionFunctionParam.visionFunction.functionLocationList[i];
+                    FunctionLocationHelper data = functionHandle.visionFunction.functionLocationList[i];
 
                     LocationPara para = new LocationPara();
 
@@ -308,7 +308,7 @@ namespace VisionFeatures
                     para.dScore = data.dLocaScore;
                     para.rectLocation = data.locaRect;
                     para.rectSearch = data.searchRect;
-                    listVisionFunctionParam.resultFunction.resultLocation.FindLocationAlgorithm(index, (int)data.ID, para, ref result);
+                    functionHandle.resultFunction.resultLocation.FindLocationAlgorithm(index, (int)data.ID, para, ref result);
 
                     if (result.bOK)
                     {
@@ -324,15 +324,15 @@ namespace VisionFeatures
 
                 listBlobResult = new List<BlobResult>();
 
-                IntPtr prt = _cameraBase.GetModeImage();
+                IntPtr intPtr = _cameraBase.GetModeImage();
 
                 ClassMeasure classMeasure = new ClassMeasure();
     
-                classMeasure.SetImage(prt, _cameraBase.nWidth, _cameraBase.nHeight);
+                classMeasure.SetImage(intPtr, _cameraBase.nWidth, _cameraBase.nHeight);
 
-                if (listVisionFunctionParam.visionFunction.functionRulerList.Count != 0)
+                if (functionHandle.visionFunction.functionRulerList.Count != 0)
                 {
-                    classMeasure.m_dScale = listVisionFunctionParam.visionFunction.functionRulerList[0].dScaling;
+                    classMeasure.m_dScale = functionHandle.visionFunction.functionRulerList[0].dScaling;
                 }
                 else
                 {
@@ -342,9 +342,9 @@ namespace VisionFeatures
                 for (int i = 0; i < listPara.Count; i++)
                 {
                     Location loca = null;
-                    if (listLocaID[i] != 0 && listLocaID[i] <= listVisionFunctionParam.resultFunction.resultLocation.listLocation.Count)
+                    if (listLocaID[i] != 0 && listLocaID[i] <= functionHandle.resultFunction.resultLocation.listLocation.Count)
                     {
-                        loca = listVisionFunctionParam.resultFunction.resultLocation.listLocation[listLocaID[i] - 1];
+                        loca = functionHandle.resultFunction.resultLocation.listLocation[listLocaID[i] - 1];
                     }
                     BlobResult result = new BlobResult();
                     try
@@ -377,7 +377,7 @@ namespace VisionFeatures
                     }
                     listBlobResult.Add(result);
                 }
-                drawArea.SetTemplateData(prt);
+                drawArea.SetTemplateData(intPtr);
             }
             catch
             {
@@ -633,12 +633,12 @@ namespace VisionFeatures
             {
                 MeasureData measureData = new MeasureData();
 
-                ParamItem _paramitem = ResultFile.Instance.read(index, (int)FromIDFeatures.nFrmBlobID + "_" + nID, filePath);
+                ParamItem paramitemSub = ResultFile.Instance.read(index, (int)FromIDFeatures.nFrmBlobID + "_" + nID, filePath);
 
                 measureData.ID = nID;
-                measureData.Count = _paramitem.Count;
-                measureData.OKCount = _paramitem.okCount;
-                measureData.NGCount = _paramitem.Count - _paramitem.okCount;
+                measureData.Count = paramitemSub.Count;
+                measureData.OKCount = paramitemSub.okCount;
+                measureData.NGCount = paramitemSub.Count - paramitemSub.okCount;
 
                 measureDatas.Add(measureData);
                 nID++;

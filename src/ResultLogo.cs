@@ -131,7 +131,7 @@ namespace VisionFeatures
             try
             {
                 int nWidth = this._cameraBase.nWidth;
-                int nhight = this._cameraBase.nHeight;
+                int nHeight = this._cameraBase.nHeight;
                 ptr = this._cameraBase.GetModeImage();
                 if (ptr == IntPtr.Zero)
                 {
@@ -139,7 +139,7 @@ namespace VisionFeatures
                     return;
                 }
                 AlgorithmDll.AlgorithmPin.Threshold(ptr,
-                    nWidth, nhight, rect, nThShellValue, ref cameraBase.intPtrTHImageBuffer);
+                    nWidth, nHeight, rect, nThShellValue, ref cameraBase.intPtrTHImageBuffer);
                 if (cameraBase.intPtrTHImageBuffer != IntPtr.Zero)
                 {
                     this.drawArea.SetTemplateData(cameraBase.intPtrTHImageBuffer);
@@ -188,32 +188,32 @@ namespace VisionFeatures
                 this.drawArea.SetTemplateData(ptr);
             }
         }
-        public void GaugeLogo(int index, List<int> listLocaID, List<BlobPara> listPara, VisionFunctionHandle listVisionFunctionParam, out List<BlobResult> listBlobResult)
+        public void GaugeLogo(int index, List<int> listLocaID, List<BlobPara> listPara, VisionFunctionHandle functionHandle, out List<BlobResult> listBlobResult)
         {
             try
             {
                 this.drawArea.DrawResultClear();
-                for (int i = 0; i < listVisionFunctionParam.visionFunction.functionLocationList.Count; i++)
+                for (int i = 0; i < functionHandle.visionFunction.functionLocationList.Count; i++)
                 {
-                    LocationResult para = new LocationResult();
+                    LocationResult result = new LocationResult();
 
-                    FunctionLocationHelper readPara = listVisionFunctionParam.visionFunction.functionLocationList[i];
+                    FunctionLocationHelper data = functionHandle.visionFunction.functionLocationList[i];
 
-                    LocationPara readResult = new LocationPara();
-                    readResult.dAngleStart = readPara.dBeginAngle;
-                    readResult.dAngleEnd = readPara.dEndAngle;
-                    readResult.dScore = readPara.dLocaScore;
-                    readResult.rectLocation = readPara.locaRect;
-                    readResult.rectSearch = readPara.searchRect;
+                    LocationPara para = new LocationPara();
+                    para.dAngleStart = data.dBeginAngle;
+                    para.dAngleEnd = data.dEndAngle;
+                    para.dScore = data.dLocaScore;
+                    para.rectLocation = data.locaRect;
+                    para.rectSearch = data.searchRect;
 
-                    listVisionFunctionParam.resultFunction.resultLocation.FindLocationAlgorithm(index, readPara.ID, readResult, ref para);
-                    if (para.bOK)
+                    functionHandle.resultFunction.resultLocation.FindLocationAlgorithm(index, data.ID, para, ref result);
+                    if (result.bOK)
                     {
-                        this.drawArea.DrawResultCrossLine("", (float)para.ptCenter.dX, (float)para.ptCenter.dY, 2, 5, Color.Green);
+                        this.drawArea.DrawResultCrossLine("", (float)result.ptCenter.dX, (float)result.ptCenter.dY, 2, 5, Color.Green);
                     }
                     else
                     {
-                        this.drawArea.DrawResultCrossLine("", (float)para.ptCenter.dX, (float)para.ptCenter.dY, 2, 5, Color.Red);
+                        this.drawArea.DrawResultCrossLine("", (float)result.ptCenter.dX, (float)result.ptCenter.dY, 2, 5, Color.Red);
                     }
                 }
 
@@ -222,27 +222,27 @@ namespace VisionFeatures
                 ClassMeasure classMeasure = new ClassMeasure();
                 classMeasure.SetImage(intPtrBuffer, _cameraBase.nWidth, _cameraBase.nHeight);
 
-                if (listVisionFunctionParam.visionFunction.functionRulerList.Count != 0)
-                    classMeasure.m_dScale = listVisionFunctionParam.visionFunction.functionRulerList[0].dScaling;
+                if (functionHandle.visionFunction.functionRulerList.Count != 0)
+                    classMeasure.m_dScale = functionHandle.visionFunction.functionRulerList[0].dScaling;
                 else
                     classMeasure.m_dScale = 1;
 
                 for (int i = 0; i < listPara.Count; i++)
                 {
-                    Location locationResult = null;
-                    if (listLocaID[i] != 0 && listLocaID[i] <= listVisionFunctionParam.resultFunction.resultLocation.listLocation.Count)
-                        locationResult = listVisionFunctionParam.resultFunction.resultLocation.listLocation[listLocaID[i] - 1];
-                    BlobResult resultPara = new BlobResult();
+                    Location loca = null;
+                    if (listLocaID[i] != 0 && listLocaID[i] <= functionHandle.resultFunction.resultLocation.listLocation.Count)
+                        loca = functionHandle.resultFunction.resultLocation.listLocation[listLocaID[i] - 1];
+                    BlobResult result = new BlobResult();
                     try
                     {
-                        classMeasure.GaugeBlob(locationResult, listPara[i], out resultPara);
-                        RotateRect rect = resultPara.rectCheck;
+                        classMeasure.GaugeBlob(loca, listPara[i], out result);
+                        RotateRect rect = result.rectCheck;
                         int x = Convert.ToInt32(rect.dXCenter - rect.dWidth);
                         int y = Convert.ToInt32(rect.dYCenter - rect.dHeight);
                         int width = Convert.ToInt32(rect.dWidth);
                         int height = Convert.ToInt32(rect.dHeight);
                         double dAngle = rect.dAngle;
-                        if (resultPara.bOK)
+                        if (result.bOK)
                         {
                             this.drawArea.DrawResultRotateRectangle("", x, y, width, height, dAngle, true);
                         }
@@ -253,9 +253,9 @@ namespace VisionFeatures
                     }
                     catch
                     {
-                        resultPara.bOK = false;
+                        result.bOK = false;
                     }
-                    listBlobResult.Add(resultPara);
+                    listBlobResult.Add(result);
 
                 }
                 this.drawArea.SetTemplateData(intPtrBuffer);
@@ -332,11 +332,11 @@ namespace VisionFeatures
             for (int j = 0; j < 200; j++)
             {
                 MeasureData measureData = new MeasureData();
-                ParamItem param1 = ResultFile.Instance.read(index, (int)FromIDFeatures.nFrmLogoID + "_" + nFeat, filePath);
+                ParamItem paramSub = ResultFile.Instance.read(index, (int)FromIDFeatures.nFrmLogoID + "_" + nFeat, filePath);
                 measureData.ID = nFeat;
-                measureData.Count = param1.Count;
-                measureData.OKCount = param1.okCount;
-                measureData.NGCount = param1.Count - param1.okCount;
+                measureData.Count = paramSub.Count;
+                measureData.OKCount = paramSub.okCount;
+                measureData.NGCount = paramSub.Count - paramSub.okCount;
                 measures.Add(measureData);
                 nFeat++;
 

@@ -195,20 +195,20 @@ namespace VisionFeatures
         /// <param name="nThShellValue">阈值值</param> 
         public void PinThShellValue(int index, Rectangle rect, int nThShellValue)
         {
-            IntPtr pModelImageDate = IntPtr.Zero;
+            IntPtr pModelImageData = IntPtr.Zero;
             try
             {
                 int width = _cameraBase.nWidth;
                 int height = _cameraBase.nHeight;
 
-                pModelImageDate = _cameraBase.GetModeImage(); //获取模板图
-                if (pModelImageDate == IntPtr.Zero)
+                pModelImageData = _cameraBase.GetModeImage(); //获取模板图
+                if (pModelImageData == IntPtr.Zero)
                 {
                     Pop.Instance.Prompt("模板图不能为空，请先保存模板图！");
                     return;
                 }
 
-                AlgorithmPin.Threshold(pModelImageDate, width, height, rect, nThShellValue, ref _cameraBase.intPtrTHImageBuffer);
+                AlgorithmPin.Threshold(pModelImageData, width, height, rect, nThShellValue, ref _cameraBase.intPtrTHImageBuffer);
 
                 if (_cameraBase.intPtrTHImageBuffer != IntPtr.Zero)
                 {
@@ -216,7 +216,7 @@ namespace VisionFeatures
                 }
                 else
                 {
-                    drawArea.SetTemplateData(pModelImageDate);
+                    drawArea.SetTemplateData(pModelImageData);
                 }
             }
             catch
@@ -227,7 +227,7 @@ namespace VisionFeatures
                 }
                 else
                 {
-                    drawArea.SetTemplateData(pModelImageDate);
+                    drawArea.SetTemplateData(pModelImageData);
                 }
             }
         }
@@ -241,28 +241,28 @@ namespace VisionFeatures
         /// <param name="nThShellMaxValue">最大阈值</param> 
         public void PinThShellDoubleValue(int index, Rectangle rect, int nThShellMinValue, int nThShellMaxValue)
         {
-            IntPtr pModelImageDate = _cameraBase.GetModeImage(); //获取模板图。
+            IntPtr pModelImageData = _cameraBase.GetModeImage(); //获取模板图。
             try
             {
-                if (pModelImageDate == IntPtr.Zero)
+                if (pModelImageData == IntPtr.Zero)
                 {
                     Pop.Instance.Prompt("模板图不能为空，请先保存模板图！");
                     return;
                 }
 
-                AlgorithmPin.ThresholdD(pModelImageDate, _cameraBase.nWidth, _cameraBase.nHeight, rect, nThShellMinValue, nThShellMaxValue, ref _cameraBase.intPtrTHImageBuffer);
+                AlgorithmPin.ThresholdD(pModelImageData, _cameraBase.nWidth, _cameraBase.nHeight, rect, nThShellMinValue, nThShellMaxValue, ref _cameraBase.intPtrTHImageBuffer);
                 if (_cameraBase.intPtrTHImageBuffer != IntPtr.Zero)
                 {
                     drawArea.SetTemplateData(_cameraBase.intPtrTHImageBuffer);
                 }
                 else
                 {
-                    drawArea.SetTemplateData(pModelImageDate);
+                    drawArea.SetTemplateData(pModelImageData);
                 }
             }
             catch
             {
-                drawArea.SetTemplateData(pModelImageDate);
+                drawArea.SetTemplateData(pModelImageData);
             }      
         }
                 
@@ -272,26 +272,26 @@ namespace VisionFeatures
         /// <param name="index"></param>
         /// <param name="listLocaID"></param>
         /// <param name="featuresOneCodeList"></param>
-        /// <param name="listVisionFunctionParam"></param>
+        /// <param name="functionHandle"></param>
         /// <param name="listBarCodeResult"></param>
-        public void CheckTowDCode(int index, List<int> listLocaID, FeaturesOneCodeList featuresOneCodeList, VisionFunctionHandle listVisionFunctionParam, out List<BarCodeResult> listBarCodeResult)
+        public void CheckTowDCode(int index, List<int> listLocaID, FeaturesOneCodeList featuresOneCodeList, VisionFunctionHandle functionHandle, out List<BarCodeResult> listBarCodeResult)
         {
             try
             {
                 drawArea.DrawResultClear();
 
                 #region 定位坐标绘制
-                for (int i = 0; i < listVisionFunctionParam.visionFunction.functionLocationList.Count; i++)
+                for (int i = 0; i < functionHandle.visionFunction.functionLocationList.Count; i++)
                 {
                     LocationResult locationResult = new LocationResult();
-                    FunctionLocationHelper functionLocationHelper = listVisionFunctionParam.visionFunction.functionLocationList[i];
+                    FunctionLocationHelper functionLocationHelper = functionHandle.visionFunction.functionLocationList[i];
                     LocationPara par = new LocationPara();
                     par.dAngleStart = functionLocationHelper.dBeginAngle;
                     par.dAngleEnd = functionLocationHelper.dEndAngle;
                     par.dScore = functionLocationHelper.dLocaScore;
                     par.rectLocation = functionLocationHelper.locaRect;
                     par.rectSearch = functionLocationHelper.searchRect;
-                    listVisionFunctionParam.resultFunction.resultLocation.FindLocationAlgorithm(index, functionLocationHelper.ID, par,  ref locationResult);
+                    functionHandle.resultFunction.resultLocation.FindLocationAlgorithm(index, functionLocationHelper.ID, par,  ref locationResult);
                     if (locationResult.bOK)
                     {
                         drawArea.DrawResultCrossLine("", (float)locationResult.ptCenter.dX, (float)locationResult.ptCenter.dY, 2, 5, Color.Green);
@@ -305,16 +305,16 @@ namespace VisionFeatures
 
                 listBarCodeResult = new List<BarCodeResult>();
 
-                IntPtr ptrTowDCode = cameraBase.GetModeImage();
-                towDCodeClass.SetImage(ptrTowDCode, cameraBase.nWidth, cameraBase.nHeight);
+                IntPtr pModelImageData = cameraBase.GetModeImage();
+                towDCodeClass.SetImage(pModelImageData, cameraBase.nWidth, cameraBase.nHeight);
                 #region 一维码检测
                 for (int i = 0; i < featuresOneCodeList.Count; i++)
                 {
                     FeaturesOneCodeHelper helper = featuresOneCodeList[i];
                     Location location = null;
-                    if (listLocaID[i] != 0 && listLocaID[i] <= listVisionFunctionParam.resultFunction.resultLocation.listLocation.Count)
+                    if (listLocaID[i] != 0 && listLocaID[i] <= functionHandle.resultFunction.resultLocation.listLocation.Count)
                     {
-                        location = listVisionFunctionParam.resultFunction.resultLocation.listLocation[listLocaID[i] - 1];
+                        location = functionHandle.resultFunction.resultLocation.listLocation[listLocaID[i] - 1];
                     }
                     BarCodeResult barCodeResult = new BarCodeResult();
                     try
@@ -368,7 +368,7 @@ namespace VisionFeatures
                 }
                 #endregion
 
-                drawArea.SetTemplateData(ptrTowDCode);
+                drawArea.SetTemplateData(pModelImageData);
             }
             catch
             {

@@ -139,25 +139,25 @@ namespace VisionFeatures
         }
         public void PinThShellValue(int index, Rectangle rect, int nThShellValue)
         {
-            IntPtr BeaseImage = IntPtr.Zero;
+            IntPtr BaseImage = IntPtr.Zero;
             try
             {
                 int nWidth = _cameraBase.nWidth;
-                int nHeith = _cameraBase.nHeight;
-                BeaseImage = _cameraBase.GetModeImage();
-                if (BeaseImage == IntPtr.Zero)
+                int nHeight = _cameraBase.nHeight;
+                BaseImage = _cameraBase.GetModeImage();
+                if (BaseImage == IntPtr.Zero)
                 {
                     Popup.Pop.Instance.Prompt("模板图不能为空，请先保存模板图！");
                     return;
                 }
-                AlgorithmDll.AlgorithmPin.Threshold(BeaseImage, nWidth, nHeith, rect, nThShellValue, ref cameraBase.intPtrTHImageBuffer);
+                AlgorithmDll.AlgorithmPin.Threshold(BaseImage, nWidth, nHeight, rect, nThShellValue, ref cameraBase.intPtrTHImageBuffer);
                 if (cameraBase.intPtrTHImageBuffer != IntPtr.Zero)
                 {
                     drawArea.SetTemplateData(cameraBase.intPtrTHImageBuffer);
                 }
                 else
                 {
-                    drawArea.SetTemplateData(BeaseImage);
+                    drawArea.SetTemplateData(BaseImage);
                 }
             }
             catch
@@ -168,51 +168,51 @@ namespace VisionFeatures
                 }
                 else
                 {
-                    drawArea.SetTemplateData(BeaseImage);
+                    drawArea.SetTemplateData(BaseImage);
                 }
             }
         }
         public void PinThShellDoubleValue(int index, Rectangle rect, int nThShellMinValue, int nThShellMaxValue)
         {
-            IntPtr BeaseImage = _cameraBase.GetModeImage();
+            IntPtr BaseImage = _cameraBase.GetModeImage();
             try
             {
-                if (BeaseImage == IntPtr.Zero)
+                if (BaseImage == IntPtr.Zero)
                 {
                     Popup.Pop.Instance.Prompt("模板图不能为空，请先保存模板图！");
                     return;
                 }
-                AlgorithmDll.AlgorithmPin.ThresholdD(BeaseImage, _cameraBase.nWidth, _cameraBase.nHeight, rect, nThShellMinValue, nThShellMaxValue, ref cameraBase.intPtrTHImageBuffer);
+                AlgorithmDll.AlgorithmPin.ThresholdD(BaseImage, _cameraBase.nWidth, _cameraBase.nHeight, rect, nThShellMinValue, nThShellMaxValue, ref cameraBase.intPtrTHImageBuffer);
                 if (cameraBase.intPtrTHImageBuffer != IntPtr.Zero)
                 {
                     drawArea.SetTemplateData(cameraBase.intPtrTHImageBuffer);
                 }
                 else
                 {
-                    drawArea.SetTemplateData(BeaseImage);
+                    drawArea.SetTemplateData(BaseImage);
                 }
             }
             catch
             {
-                drawArea.SetTemplateData(BeaseImage);
+                drawArea.SetTemplateData(BaseImage);
             }
         }
-        public void CheckTowDCode(int index, List<int> listLocaID, FeaturesTwoCodeList featuresTwoCodeList, VisionFunctionHandle listVisionFunctionParam, out List< TowDCodeResult> listTowDCodeResult)
+        public void CheckTowDCode(int index, List<int> listLocaID, FeaturesTwoCodeList featuresTwoCodeList, VisionFunctionHandle functionHandle, out List< TowDCodeResult> listTowDCodeResult)
         {
             try
             { 
                 drawArea.DrawResultClear();
-                for (int i = 0; i < listVisionFunctionParam.visionFunction.functionLocationList.Count; i++)
+                for (int i = 0; i < functionHandle.visionFunction.functionLocationList.Count; i++)
                 {
                     LocationResult result = new LocationResult();
-                    FunctionLocationHelper helper = listVisionFunctionParam.visionFunction.functionLocationList[i];
+                    FunctionLocationHelper helper = functionHandle.visionFunction.functionLocationList[i];
                     LocationPara locaPara = new LocationPara();
                     locaPara.dAngleStart = helper.dBeginAngle;
                     locaPara.dAngleEnd = helper.dEndAngle;
                     locaPara.dScore = helper.dLocaScore;
                     locaPara.rectLocation = helper.locaRect;
                     locaPara.rectSearch = helper.searchRect;
-                    listVisionFunctionParam.resultFunction.resultLocation.FindLocationAlgorithm(index, helper.ID, locaPara, ref result);
+                    functionHandle.resultFunction.resultLocation.FindLocationAlgorithm(index, helper.ID, locaPara, ref result);
                     if (result.bOK)
                     {
                         drawArea.DrawResultCrossLine("", (float)result.ptCenter.dX, (float)result.ptCenter.dY, 2, 5, Color.Green);
@@ -227,16 +227,16 @@ namespace VisionFeatures
                 towDCodeClass.SetImage(BaseImage, _cameraBase.nWidth, _cameraBase.nHeight);
                 for (int i = 0; i < featuresTwoCodeList.Count; i++)
                 {
-                    Location locationtemp = null;
-                    if (listLocaID[i] != 0 && listLocaID[i] <= listVisionFunctionParam.resultFunction.resultLocation.listLocation.Count)
+                    Location location = null;
+                    if (listLocaID[i] != 0 && listLocaID[i] <= functionHandle.resultFunction.resultLocation.listLocation.Count)
                     {
-                        locationtemp = listVisionFunctionParam.resultFunction.resultLocation.listLocation[listLocaID[i] - 1];
+                        location = functionHandle.resultFunction.resultLocation.listLocation[listLocaID[i] - 1];
                     }
 
                     TowDCodeResult result = new TowDCodeResult();
                     try
                     {
-                        towDCodeClass.CheckTowDCode(locationtemp, featuresTwoCodeList[i].rect, featuresTwoCodeList[i].towDCodeType, ref result);
+                        towDCodeClass.CheckTowDCode(location, featuresTwoCodeList[i].rect, featuresTwoCodeList[i].towDCodeType, ref result);
                     }
                     catch
                     {
@@ -248,17 +248,17 @@ namespace VisionFeatures
                     int nX = Convert.ToInt32(rect.dXCenter - rect.dWidth);
                     int nY = Convert.ToInt32(rect.dYCenter - rect.dHeight);
                     int nWidth = Convert.ToInt32(rect.dWidth);
-                    int nHeigth = Convert.ToInt32(rect.dHeight);
+                    int nHeight = Convert.ToInt32(rect.dHeight);
                     double dAngle = rect.dAngle;
-                    drawArea.DrawResultRotateRectangle("", nX, nY, nWidth, nHeigth, dAngle, result.bOK);
+                    drawArea.DrawResultRotateRectangle("", nX, nY, nWidth, nHeight, dAngle, result.bOK);
 
                     rect = result.rectDrawResult;
                     nX = Convert.ToInt32(rect.dXCenter - rect.dWidth);
                     nY = Convert.ToInt32(rect.dYCenter - rect.dHeight);
                     nWidth = Convert.ToInt32(rect.dWidth);
-                    nHeigth = Convert.ToInt32(rect.dHeight);
+                    nHeight = Convert.ToInt32(rect.dHeight);
                     dAngle = rect.dAngle;
-                    drawArea.DrawResultRotateRectangle(featuresTwoCodeList[i].Name + featuresTwoCodeList[i].ID, nX, nY, nWidth, nHeigth, dAngle, result.bOK);
+                    drawArea.DrawResultRotateRectangle(featuresTwoCodeList[i].Name + featuresTwoCodeList[i].ID, nX, nY, nWidth, nHeight, dAngle, result.bOK);
 
                     if (featuresTwoCodeList[i].bCodeContrast)
                     {
@@ -308,12 +308,12 @@ namespace VisionFeatures
             }
             try
             {
-                int nIndexTemp = 0;
+                int nMeasureIndex = 0;
                 for (int i = 0; i < measureDataList.Count; i++)
                 {
                     if (measureDataList[i].ID == nDrawMeasure_TowDCode)
                     {                     
-                        nIndexTemp = i;
+                        nMeasureIndex = i;
                         break;
                     }
                 }
@@ -323,23 +323,23 @@ namespace VisionFeatures
                 {
                     FeaturesTwoCodeHelper helper = _featuresTwoCodeList[i];
 
-                    Location locationtemp = null;
+                    Location location = null;
                     try
                     {
                         if (listIsFindLoca[helper.nLocaID-1] && helper.nLocaID != 0 && helper.nLocaID <= functionHandle.resultFunction.resultLocation.listLocation.Count)
                         {
-                            locationtemp = functionHandle.resultFunction.resultLocation.listLocation[helper.nLocaID - 1];
+                            location = functionHandle.resultFunction.resultLocation.listLocation[helper.nLocaID - 1];
                         }
                     }
                     catch
                     {
-                        locationtemp = null;
+                        location = null;
                     }
 
                     TowDCodeResult result = new TowDCodeResult();
                     try
                     {
-                        towDCodeClass.CheckTowDCode(locationtemp, helper.rect, helper.towDCodeType, ref result);
+                        towDCodeClass.CheckTowDCode(location, helper.rect, helper.towDCodeType, ref result);
                     }
                     catch
                     {
@@ -362,17 +362,17 @@ namespace VisionFeatures
                     int nX = Convert.ToInt32(rect.dXCenter - rect.dWidth);
                     int nY = Convert.ToInt32(rect.dYCenter - rect.dHeight);
                     int nWidth = Convert.ToInt32(rect.dWidth);
-                    int nHeigth = Convert.ToInt32(rect.dHeight);
+                    int nHeight = Convert.ToInt32(rect.dHeight);
                     double dAngle = rect.dAngle;
-                    drawArea.DrawResultRotateRectangle("", nX, nY, nWidth, nHeigth, dAngle, result.bOK);
+                    drawArea.DrawResultRotateRectangle("", nX, nY, nWidth, nHeight, dAngle, result.bOK);
 
                     rect = result.rectDrawResult;
                     nX = Convert.ToInt32(rect.dXCenter - rect.dWidth);
                     nY = Convert.ToInt32(rect.dYCenter - rect.dHeight);
                     nWidth = Convert.ToInt32(rect.dWidth);
-                    nHeigth = Convert.ToInt32(rect.dHeight);
+                    nHeight = Convert.ToInt32(rect.dHeight);
                     dAngle = rect.dAngle;
-                    drawArea.DrawResultRotateRectangle(helper.Name + helper.ID, nX, nY, nWidth, nHeigth, dAngle, result.bOK);
+                    drawArea.DrawResultRotateRectangle(helper.Name + helper.ID, nX, nY, nWidth, nHeight, dAngle, result.bOK);
 
                     if (helper.bCodeContrast)
                     {
@@ -390,29 +390,29 @@ namespace VisionFeatures
                             result.bOK = false;
                             isResultState = false;
                         }
-                        _measureDataList[nIndexTemp][n].ActualValue = helper.strCodeContrast;
+                        _measureDataList[nMeasureIndex][n].ActualValue = helper.strCodeContrast;
                     }
                     else
                     {
-                        _measureDataList[nIndexTemp][n].ActualValue = "";
+                        _measureDataList[nMeasureIndex][n].ActualValue = "";
                     }
 
-                    _measureDataList[nIndexTemp][n].Name = helper.Name + helper.ID.ToString();
-                    _measureDataList[nIndexTemp][n].Value = result.strResult ;
-                    _measureDataList[nIndexTemp][n].isGood = result.bOK;
-                    _measureDataList[nIndexTemp][n].Count += 1;
+                    _measureDataList[nMeasureIndex][n].Name = helper.Name + helper.ID.ToString();
+                    _measureDataList[nMeasureIndex][n].Value = result.strResult ;
+                    _measureDataList[nMeasureIndex][n].isGood = result.bOK;
+                    _measureDataList[nMeasureIndex][n].Count += 1;
                     if (result.bOK)
                     {
-                        _measureDataList[nIndexTemp][n].OKCount += 1;
+                        _measureDataList[nMeasureIndex][n].OKCount += 1;
                     }
                     else
                     {
-                        _measureDataList[nIndexTemp][n].NGCount += 1;
+                        _measureDataList[nMeasureIndex][n].NGCount += 1;
                     }
             
                     n++;
                 }
-                _measureDataList[nIndexTemp].isGood = isResultState;
+                _measureDataList[nMeasureIndex].isGood = isResultState;
             }
             catch
             {
@@ -445,31 +445,31 @@ namespace VisionFeatures
             {
                 return;
             }
-            int nTemp = 1;
+            int nID = 1;
 
-            ParamItem paramItemTemp = ResultFile.Instance.read(index, filePath);
-            measureDataList.Total = paramItemTemp.Count;
-            measureDataList.OKCount = paramItemTemp.okCount;
-            measureDataList.NGCount = paramItemTemp.Count - paramItemTemp.okCount;
-            MeasureDatas dataHandle = new MeasureDatas();
-            dataHandle.Name = "TwoCode检测结果";
-            dataHandle.ID = nDrawMeasure_TowDCode;
+            ParamItem paramItem = ResultFile.Instance.read(index, filePath);
+            measureDataList.Total = paramItem.Count;
+            measureDataList.OKCount = paramItem.okCount;
+            measureDataList.NGCount = paramItem.Count - paramItem.okCount;
+            MeasureDatas measureDatas = new MeasureDatas();
+            measureDatas.Name = "TwoCode检测结果";
+            measureDatas.ID = nDrawMeasure_TowDCode;
             for (int i = 0; i < 200; i++)
             {
 
-                MeasureData dataHelper = new MeasureData();
+                MeasureData measureData = new MeasureData();
 
 
-                ParamItem paramItemItemTemp = ResultFile.Instance.read(index,nDrawMeasure_TowDCode + "_" + nTemp, filePath);
-                dataHelper.ID = nTemp;
-                dataHelper.Count = paramItemItemTemp.Count;
-                dataHelper.OKCount = paramItemItemTemp.okCount;
-                dataHelper.NGCount = paramItemItemTemp.Count -paramItemItemTemp.okCount;
-                dataHandle.Add(dataHelper);
+                ParamItem paramItemSub = ResultFile.Instance.read(index,nDrawMeasure_TowDCode + "_" + nID, filePath);
+                measureData.ID = nID;
+                measureData.Count = paramItemSub.Count;
+                measureData.OKCount = paramItemSub.okCount;
+                measureData.NGCount = paramItemSub.Count -paramItemSub.okCount;
+                measureDatas.Add(measureData);
 
-                nTemp = nTemp + 1;
+                nID = nID + 1;
             }
-            measureDataList.Add(dataHandle);
+            measureDataList.Add(measureDatas);
         }
         #endregion
         #endregion
